@@ -26,6 +26,7 @@ public class SingleCheckpointScript : MonoBehaviour {
         // Removes itself once a different level is loaded.
         if (myLevel != Application.loadedLevel) {
             DestroyImmediate(gameObject);
+            return;
 	    }
 
         // Respawn player if they are dead
