@@ -94,14 +94,14 @@ namespace UnityEngine
 			foreach (var b in Scripts(to)) Send(b, message, arg);
 		}
 
-		/// <summary>Moves rigidbodies by their forces, then sends the trigger and collision messages.</summary>
+		/// <summary>Moves rigidbodies (of mass 1, without gravity) by their forces, then sends the trigger and collision messages.</summary>
 		static void StepPhysics()
 		{
 			foreach (var body in GameObject.all.SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
 			{
 				if (!body.isKinematic)
 				{
-					body.velocity = body.velocity + body.force / body.mass * Time.deltaTime;
+					body.velocity = body.velocity + body.force * Time.deltaTime;
 					body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
 				}
 				body.force = Vector3.zero;
@@ -213,7 +213,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool isKinematic;
-		public float mass = 1;
 		public Vector3 velocity;
 		internal Vector3 force;
 		public void AddForceAtPosition(Vector3 force, Vector3 position) { this.force = this.force + force; }
