@@ -75,7 +75,8 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Scripts(Component on) { return on.gameObject.components.OfType<MonoBehaviour>().ToList(); }
 
-		static List<T> Behaviours<T>() where T : Behaviour
+		/// <summary>The enabled components of a type on live objects.</summary>
+		internal static List<T> Behaviours<T>() where T : Behaviour
 		{
 			return GameObject.all.ToList().SelectMany(g => g.components.OfType<T>()).Where(b => b.enabled).ToList();
 		}
@@ -231,7 +232,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			float best = distance;
-			foreach (var c in GameObject.all.SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled))
+			foreach (var c in Engine.Behaviours<Collider>())
 			{
 				float t = c.Enter(ray);
 				if (t >= 0 && t <= best) { best = t; hit = new RaycastHit { collider = c, distance = t, point = ray.origin + ray.direction * t }; }

@@ -34,7 +34,7 @@ namespace UnityEngine
 		/// <summary>Enabled and inside the view of an enabled camera.</summary>
 		public bool isVisible
 		{
-			get { return enabled && GameObject.all.SelectMany(g => g.components.OfType<Camera>()).Any(c => c.enabled && c.Sees(transform.position)); }
+			get { return enabled && Engine.Behaviours<Camera>().Any(c => c.Sees(transform.position)); }
 		}
 	}
 
