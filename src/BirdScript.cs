@@ -58,9 +58,10 @@ public class BirdScript : MonoBehaviour {
             Vector2 leaderPos= new Vector2(leader.transform.position.x, leader.transform.position.z);
             curVel = seekTarget(leaderPos);
         } else {
-            // After five seconds, the leader heads for a random point within MAX_RAND_DIST of the
+            // Every five seconds, the leader heads for a random point within MAX_RAND_DIST of the
             // parent on x and z.
             if (time_from_last_update > 5) {
+                time_from_last_update= 0;
                 Vector2 parentP= new Vector2(transform.parent.position.x, transform.parent.position.z);
                 curVel= seekTarget(parentP + new Vector2(Random.Range(-MAX_RAND_DIST,MAX_RAND_DIST), Random.Range(-MAX_RAND_DIST,MAX_RAND_DIST)));
             }
@@ -84,6 +85,9 @@ public class BirdScript : MonoBehaviour {
         float deltaMoveMag= Time.deltaTime*maxAccPerSec;
 
         var newVel= curVel + dir_normalized*deltaMoveMag;
+        if (newVel.magnitude > maxVelMag) {
+            newVel= newVel.normalized*maxVelMag;
+        }
         return newVel;
     }
 

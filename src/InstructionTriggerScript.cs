@@ -45,8 +45,9 @@ public class InstructionTriggerScript : MonoBehaviour {
 		/// for not redrawing on new load
 		if (dontReshowOnLoad){
 		
-			// The static reference outlives scene loads, so the first instance keeps this role.
-			if (originalScript == null)
+			// The static reference outlives scene loads, so the first instance keeps this role
+			// until another level loads.
+			if (originalScript == null || originalScript.myLevel != Application.loadedLevel)
 			{
 				originalScript = this;
 			}

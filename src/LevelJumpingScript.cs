@@ -7,11 +7,11 @@ public class LevelJumpingScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The first instance persists across loads. Later copies remove this component.
-		DontDestroyOnLoad(this);
 		if (firstInstance != null) {
 			 DestroyImmediate(this);
 		}
 		else {
+			DontDestroyOnLoad(this);
 			firstInstance = gameObject;
 		}
 	}

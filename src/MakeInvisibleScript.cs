@@ -17,8 +17,7 @@ public class MakeInvisibleScript : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Only the first contact is checked: action_done is set whatever touched, so a later touch by
-    /// the triggerer does nothing.
+    /// Only the triggerer's first contact acts: it sets action_done, so a later touch does nothing.
     /// </summary>
     void OnCollisionStay(Collision other) {
         if (action_done) {
@@ -27,8 +26,8 @@ public class MakeInvisibleScript : MonoBehaviour {
         Debug.Log(other.gameObject.GetInstanceID() + ", "+ triggerer.GetInstanceID());
         if (other.gameObject.GetInstanceID() == triggerer.GetInstanceID()) {
             make_invisible(target_to_make_invis);
+            action_done= true;
         }
-        action_done= true;
     }
 
     /// <summary>

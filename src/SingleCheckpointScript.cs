@@ -10,11 +10,12 @@ public class SingleCheckpointScript : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-	    // Persists across loads; only the first instance survives, and later copies destroy
-	    // themselves.
+	    // Persists across loads; only the first instance of a level survives, and later copies
+	    // destroy themselves.
 	    DontDestroyOnLoad(gameObject);
-        if (firstInstance == null) {
+        if (firstInstance == null || firstInstance.GetComponent<SingleCheckpointScript>().myLevel != Application.loadedLevel) {
             firstInstance = this.gameObject;
+            hasReached = false;
         } else {
             DestroyImmediate(gameObject);
         }

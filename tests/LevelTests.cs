@@ -137,13 +137,13 @@ public class LevelTests : EngineTest
 	[Fact]
 	public void CheckpointRespawnsThePlayerAfterAReload()
 	{
-		Engine.levels.Add(() =>
-		{
-			var checkpoint = Trigger("Checkpoint", new Vector3(10, 0, 0));
-			checkpoint.transform.forward = Vector3.right;
-			checkpoint.AddComponent<SingleCheckpointScript>().player = Player(Vector3.zero);
-		});
-		Engine.levels.Add(() => Player(Vector3.zero));
+		for (int level = 0; level < 2; level++)
+			Engine.levels.Add(() =>
+			{
+				var checkpoint = Trigger("Checkpoint", new Vector3(10 - 20 * Application.loadedLevel, 0, 0));
+				checkpoint.transform.forward = Vector3.right;
+				checkpoint.AddComponent<SingleCheckpointScript>().player = Player(Vector3.zero);
+			});
 		Engine.Load(0);
 		Engine.Step();
 		GameObject.Find("Player").transform.position = new Vector3(10, 0, 0);
@@ -153,11 +153,12 @@ public class LevelTests : EngineTest
 		var player = GameObject.Find("Player");
 		Assert.Equal(10, player.transform.position.x, 4);
 		Near(Vector3.right, player.transform.forward);
-		Assert.Single(Object.FindObjectsOfType(typeof(SingleCheckpointScript)));
+		var first = Object.FindObjectsOfType(typeof(SingleCheckpointScript)).Single();
 
 		Engine.Load(1);
 		Engine.Run(2);
-		Assert.Empty(Object.FindObjectsOfType(typeof(SingleCheckpointScript)));
+		Assert.True(first == null);
+		Assert.Equal(-10, ((SingleCheckpointScript)Object.FindObjectsOfType(typeof(SingleCheckpointScript)).Single()).transform.position.x);
 		Assert.Equal(0, GameObject.Find("Player").transform.position.x);
 	}
 

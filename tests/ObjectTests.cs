@@ -64,8 +64,15 @@ public class ObjectTests : EngineTest
 		Assert.True(Vector3.Distance(birds[1].transform.position, birds[0].transform.position) < Vector3.Distance(new Vector3(0, 0, 20), birds[0].transform.position) - 1);
 		Assert.True(Vector3.Dot(birds[1].transform.forward, birds[0].transform.position - birds[1].transform.position) > 0);
 		Assert.True(birds[2].transform.position.x < 20 && birds[3].transform.position.x > 21);
-		Wait(5);
+		for (int i = 0; i < 250; i++)
+		{
+			Engine.Step();
+			Assert.All(birds, b => Assert.InRange(b.curVel.magnitude, 0, 0.3001f));
+		}
 		Assert.True(birds[0].transform.position.x < 50);
+		var leaderVel = birds[0].curVel;
+		Engine.Step();
+		Assert.Equal(leaderVel, birds[0].curVel);
 	}
 
 	[Fact]

@@ -64,6 +64,7 @@ public class TriggerTests : EngineTest
 		Engine.Load(1);
 		Engine.Step();
 		Assert.True(original == null);
+		Assert.True(((InstructionTriggerScript)Object.FindObjectsOfType(typeof(InstructionTriggerScript)).Single()).toShow);
 	}
 
 	[Fact]
@@ -93,7 +94,7 @@ public class TriggerTests : EngineTest
 	}
 
 	[Fact]
-	public void OnlyTheTriggerersFirstTouchHidesTheTarget()
+	public void TheTriggerersFirstTouchHidesTheTarget()
 	{
 		var targets = new GameObject[2];
 		for (int i = 0; i < 2; i++)
@@ -111,8 +112,7 @@ public class TriggerTests : EngineTest
 		Engine.Step();
 		player.transform.position = new Vector3(20, 0, -0.5f);
 		Engine.Step();
-		Assert.All(targets[0].GetComponentsInChildren<Renderer>(), r => Assert.False(r.enabled));
-		Assert.All(targets[1].GetComponentsInChildren<Renderer>(), r => Assert.True(r.enabled));
+		Assert.All(targets.SelectMany(t => t.GetComponentsInChildren<Renderer>()), r => Assert.False(r.enabled));
 	}
 
 	[Fact]
