@@ -6,7 +6,7 @@ public class DoorTrigger : MonoBehaviour {
 	
 	public GameObject player;
 	private bool hasEntered;
-	private float timeCount = 1;
+	private float timeCount = timeCountMax;
 
 	// Use this for initialization
 	void Start () {
