@@ -102,14 +102,14 @@ public class PortalTeleportScript : MonoBehaviour {
 		Matrix4x4 toWorld = otherPlane.transform.localToWorldMatrix;
 		// The portal positions turn direction vectors into points and back for
 		// changePortalSpaceVec.
-		Vector3 print1 = transform.position;
-		Vector3 print2 = otherPlane.transform.position;
+		Vector3 planePos = transform.position;
+		Vector3 otherPlanePos = otherPlane.transform.position;
 		
 		//2-2. calc pos
 		player.transform.position = changePortalSpacePos(toLocal, toWorld, player.transform.position);
 		
 		//2-3. calc quat
-		Vector3 qResult = changePortalSpaceVec(toLocal, toWorld, print1, print2, player.transform.forward);
+		Vector3 qResult = changePortalSpaceVec(toLocal, toWorld, planePos, otherPlanePos, player.transform.forward);
 		// Only the direction is kept, since forward is normalized.
 		player.transform.forward = qResult;
 		
@@ -129,8 +129,8 @@ public class PortalTeleportScript : MonoBehaviour {
 		charMotor.movement.maxGroundAcceleration = charMotor.movement.maxGroundAcceleration * localScaleRatio;
 		charMotor.movement.maxAirAcceleration = charMotor.movement.maxAirAcceleration * localScaleRatio;
 		// Velocities are carried through the portal and leave it turned like the player.
-		charMotor.movement.velocity = changePortalSpaceVec(toLocal, toWorld, print1, print2, charMotor.movement.velocity);
-		charMotor.movement.frameVelocity = changePortalSpaceVec(toLocal, toWorld, print1, print2, charMotor.movement.frameVelocity);
+		charMotor.movement.velocity = changePortalSpaceVec(toLocal, toWorld, planePos, otherPlanePos, charMotor.movement.velocity);
+		charMotor.movement.frameVelocity = changePortalSpaceVec(toLocal, toWorld, planePos, otherPlanePos, charMotor.movement.frameVelocity);
 		
 		ResizeScript res = player.GetComponentInChildren<ResizeScript>();
 		// The grab reach scales with the player.
