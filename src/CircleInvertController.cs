@@ -60,8 +60,8 @@ public class CircleInvertController : MonoBehaviour {
 		// One full sine cycle takes cycleTime seconds.
 		vignetteScript.chromaticAberration = Mathf.Sin (Time.time * Mathf.PI * 2 / cycleTime) * chromeRange + chromeMid; 
 		// Normalize the mouse position to 0..1 of the screen, in shader space.
-		mat.SetVector("_Center", new Vector4((Input.mousePosition.x * 1 / Screen.width), 
-				(Input.mousePosition.y * 1 / Screen.height), 0, 0));
+		mat.SetVector("_Center", new Vector4((Input.mousePosition.x / Screen.width), 
+				(Input.mousePosition.y / Screen.height), 0, 0));
 			
 			
 		// Wobble the radius by up to radiusDeviation around baseRadius.
@@ -181,7 +181,7 @@ public class CircleInvertController : MonoBehaviour {
 				{
 					currentState = stateToBe;
 					inTransition = true;
-					Debug.Log("Leaves");;
+					Debug.Log("Leaves");
 				}
 		
 			}
